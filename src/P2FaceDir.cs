@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns player 2 toward the default Horizontal/Vertical input.
+/// </summary>
+public class P2FaceDir : MonoBehaviour
+{
+    public float rotationSpeed = 450;
+
+    private Quaternion targetRotaion;
+
+    // Update is called once per frame
+    void Update()
+    {
+        Vector3 moveDirection = new Vector3(Input.GetAxisRaw("Horizontal"),0, Input.GetAxisRaw("Vertical"));
+
+        // Keeps the last heading when there is no input, since LookRotation of a zero vector is
+        // undefined.
+        if (moveDirection != Vector3.zero) 
+        {
+            targetRotaion = Quaternion.LookRotation(moveDirection);
+            // Uses the fixed step in Update, so turning speed per second depends on frame rate.
+            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotaion.eulerAngles.y, rotationSpeed * Time.fixedDeltaTime);
+        }
+    }
+}
