@@ -30,9 +30,8 @@ public class SecondPlyrTagging : MonoBehaviour
     {
         rangeFinder();
 
-        // && binds tighter than ||, so Return tags regardless of range; only Tag2 needs
-        // isNearRunner.
-        if ( Input.GetKeyDown(KeyCode.Return) ||Input.GetButtonDown("Tag2") && isNearRunner == true)
+        // Return and Tag2 both tag only while isNearRunner.
+        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetButtonDown("Tag2")) && isNearRunner == true)
         {
             TagPlayer();
         }

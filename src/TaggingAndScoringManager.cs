@@ -45,9 +45,8 @@ public class TaggingAndScoringManager : MonoBehaviour
     void Update()
     {
 
-        // Uses the fixed step inside Update, so the countdown speed depends on frame rate rather
-        // than real time.
-        runnerTimer -= 1 * Time.fixedDeltaTime;
+        // Scaled frame time, so the countdown stands still while the pause holds timeScale at 0.
+        runnerTimer -= 1 * Time.deltaTime;
 
         // When time runs out the current runner earns a point and a new 120 second round starts.
         if (runnerTimer <= 0 && player1.tag == "Runner")

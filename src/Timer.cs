@@ -41,7 +41,7 @@ public class Timer : MonoBehaviour
 
         else
         {
-            if (GameIsPaused == true)
+            if (PauseMenu.GameIsPaused == true)
             {
                 paused.Pause();
             }
