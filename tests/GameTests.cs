@@ -69,57 +69,38 @@ public class GameTests
         Assert.False(Shown("Heads") || Shown("Tails"));
     }
 
-    [Fact]
-    public void Player1WalksRunsGoesProneCrouchesAndJumps()
+    /// <summary>One player's controls: turn, walk 5 a second, run 10, prone stops, crouch, jump on the ground only.</summary>
+    static void WalksRunsGoesProneCrouchesAndJumps(string player, string walk, float way, string run, string prone, string crouch, string jump)
     {
         StartGame();
-        Play("x10 Hor2=1");
-        Assert.Equal(90, Get("Player1").transform.eulerAngles.y);
-        float x = At("Player1").x;
-        Play("x25 Hor2=1");
-        Assert.Equal(x + 2.5f, At("Player1").x, 2);
-        Assert.Equal(1f, Anim("Player1", "Speed"));
-        Play("x25 Hor2=1 LeftShift");
-        Assert.Equal(x + 7.5f, At("Player1").x, 2);
-        Assert.Equal(true, Anim("Player1", "isRunning"));
-        Play("X", "x10 X Hor2=1");
-        Assert.Equal(x + 7.5f, At("Player1").x, 2);
-        Assert.Equal(true, Anim("Player1", "isProne"));
-        Play("", "LeftControl");
-        Assert.Equal(false, Anim("Player1", "isProne"));
-        Assert.Equal(true, Anim("Player1", "isCrouched"));
-        Play("Space");
-        Assert.Equal(true, Anim("Player1", "jumped"));
+        Play("x10 " + walk);
+        Assert.Equal(way > 0 ? 90 : 270, Get(player).transform.eulerAngles.y);
+        float x = At(player).x;
+        Play("x25 " + walk);
+        Assert.Equal(x + 2.5f * way, At(player).x, 2);
+        Assert.Equal(1f, Anim(player, "Speed"));
+        Play($"x25 {walk} {run}");
+        Assert.Equal(x + 7.5f * way, At(player).x, 2);
+        Assert.Equal(true, Anim(player, "isRunning"));
+        Play(prone, $"x10 {prone} {walk}");
+        Assert.Equal(x + 7.5f * way, At(player).x, 2);
+        Assert.Equal(true, Anim(player, "isProne"));
+        Play("", crouch);
+        Assert.Equal(false, Anim(player, "isProne"));
+        Assert.Equal(true, Anim(player, "isCrouched"));
+        Play(jump);
+        Assert.Equal(true, Anim(player, "jumped"));
         Play("x20");
-        Assert.True(At("Player1").y > 1.5f);
-        Play("Space", "x60");
-        Assert.Equal(1, At("Player1").y, 1);
+        Assert.True(At(player).y > 1.5f);
+        Play(jump, "x60");
+        Assert.Equal(1, At(player).y, 1);
     }
 
     [Fact]
-    public void Player2WalksRunsGoesProneCrouchesAndJumps()
-    {
-        StartGame();
-        Play("x20 Horizontal=-1");
-        Assert.Equal(270, Get("Player2").transform.eulerAngles.y);
-        float x = At("Player2").x;
-        Play("x25 Horizontal=-1");
-        Assert.Equal(x - 2.5f, At("Player2").x, 2);
-        Play("x25 Horizontal=-1 Run");
-        Assert.Equal(x - 7.5f, At("Player2").x, 2);
-        Assert.Equal(true, Anim("Player2", "isRunning"));
-        Play("Prone", "x10 Prone Horizontal=-1");
-        Assert.Equal(x - 7.5f, At("Player2").x, 2);
-        Assert.Equal(true, Anim("Player2", "isProne"));
-        Play("", "Crouch");
-        Assert.Equal(true, Anim("Player2", "isCrouched"));
-        Play("Jump");
-        Assert.Equal(true, Anim("Player2", "jumped"));
-        Play("x20");
-        Assert.True(At("Player2").y > 1.5f);
-        Play("x60");
-        Assert.Equal(1, At("Player2").y, 1);
-    }
+    public void Player1Moves() => WalksRunsGoesProneCrouchesAndJumps("Player1", "Hor2=1", 1, "LeftShift", "X", "LeftControl", "Space");
+
+    [Fact]
+    public void Player2Moves() => WalksRunsGoesProneCrouchesAndJumps("Player2", "Horizontal=-1", -1, "Run", "Prone", "Crouch", "Jump");
 
     [Fact]
     public void PlayersSpawnAndComeBackAfterFallingOff()
