@@ -154,6 +154,7 @@ public static class Scenes
         Set(gamepad, "buttonIndex", -1);
         Set(gamepad, "resumeCanvas", Make("GamepadMenu", shown: false));
         Set(gamepad, "PauseBackground", pause.PauseBackground);
+        Set(gamepad, "pauseMenu", pause);
         Set(gamepad, "overlays", new[] { Make("Entry1", shown: false), Make("Entry2", shown: false), Make("Entry3", shown: false) });
 
         Make("Camera1", -3, 6, -8).AddComponent<Camera1>();

@@ -17,6 +17,7 @@ public class FirstPlayerMovementScript : MonoBehaviour
 
     [SerializeField] private bool isGrounded;
     [SerializeField] private float jumpHeight = 6f;
+    private bool jumpPressed, pronePressed, proneReleased;
     // Start is called before the first frame update
     void Start()
     {
@@ -30,13 +31,16 @@ public class FirstPlayerMovementScript : MonoBehaviour
         // Axes are read in Update and applied in FixedUpdate.
         verticalMovement = Input.GetAxis("Vert2");
         horizontalMovement = Input.GetAxis("Hor2");
+        // Key-down and key-up events last one frame, so they are kept here until the next physics
+        // step uses them.
+        jumpPressed |= Input.GetKeyDown(KeyCode.Space);
+        pronePressed |= Input.GetKeyDown(KeyCode.X);
+        proneReleased |= Input.GetKeyUp(KeyCode.X);
     }
 
     void FixedUpdate()
     {
-        // Key-down events are read in FixedUpdate and can be missed or repeated depending on how
-        // many physics steps run in that frame.
-        if (Input.GetKeyDown(KeyCode.Space) && isGrounded)
+        if (jumpPressed && isGrounded)
         {
             rb.AddForce(Vector3.up * jumpHeight, ForceMode.Impulse);
             animator.SetBool("jumped", true);
@@ -46,17 +50,18 @@ public class FirstPlayerMovementScript : MonoBehaviour
             animator.SetBool("jumped", false);
         }
 
-        if (Input.GetKeyDown(KeyCode.X))
+        if (pronePressed)
         {
             animator.SetBool("isProne", true);
             // Prone sets walk speed to 0, but running speed still adds while shift is held.
             moveSpeed = 0;
         }
-        if (Input.GetKeyUp(KeyCode.X))
+        if (proneReleased)
         {
             animator.SetBool("isProne", false);
             moveSpeed = 5;
         }
+        jumpPressed = pronePressed = proneReleased = false;
 
 
         Movement();

@@ -14,6 +14,9 @@ public class MenuOnJoycons : MonoBehaviour
     GameObject PauseBackground;
 
     [SerializeField]
+    PauseMenu pauseMenu;
+
+    [SerializeField]
     private int buttonIndex;
 
     public bool isDpadDown;
@@ -39,7 +42,7 @@ public class MenuOnJoycons : MonoBehaviour
             DPadYAsButtons();
             ActionOnButtonPress();
 
-            PauseBackground.SetActive(true);
+            PauseBackground.SetActive(resumeCanvas.activeInHierarchy);
 
         }
     }
@@ -126,6 +129,7 @@ public class MenuOnJoycons : MonoBehaviour
                 case 0:
                     resumeCanvas.SetActive(false);
                     ResetResumeCanvas();
+                    pauseMenu.Resume();
                     break;
                 case 1:
                     print("Options!");

@@ -23,9 +23,8 @@ public class P1FaceDir : MonoBehaviour
         if (moveDirection != Vector3.zero) 
         {
             targetRotaion = Quaternion.LookRotation(moveDirection);
-            // Turns at most 450 degrees per second; with a 0.02 fixed step that is 9 degrees per
-            // frame, whatever the frame rate.
-            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotaion.eulerAngles.y, rotationSpeed * Time.fixedDeltaTime);
+            // Turns at most rotationSpeed (450) degrees per second.
+            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotaion.eulerAngles.y, rotationSpeed * Time.deltaTime);
         }
     }
 }

@@ -19,8 +19,7 @@ public class P2FaceDir : MonoBehaviour
         if (moveDirection != Vector3.zero) 
         {
             targetRotaion = Quaternion.LookRotation(moveDirection);
-            // Uses the fixed step in Update, so turning speed per second depends on frame rate.
-            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotaion.eulerAngles.y, rotationSpeed * Time.fixedDeltaTime);
+            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotaion.eulerAngles.y, rotationSpeed * Time.deltaTime);
         }
     }
 }

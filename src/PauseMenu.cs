@@ -27,6 +27,8 @@ public class PauseMenu : MonoBehaviour
     void Start()
     {
         musicSource = GetComponent<AudioSource>();
+        // The static flag outlives a quit from the pause, so each match starts unpaused here.
+        GameIsPaused = false;
     }
 
     // Update is called once per frame

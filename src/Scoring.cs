@@ -19,8 +19,7 @@ public class Scoring : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Uses the fixed step inside Update, so timing depends on frame rate.
-        runnerTimer -= Time.fixedDeltaTime;
+        runnerTimer -= Time.deltaTime;
 
         if (runnerTimer <= 0 && gameObject.tag == "Runner")
         {

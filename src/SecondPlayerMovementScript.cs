@@ -29,6 +29,8 @@ public class SecondPlayerMovementScript : MonoBehaviour
     [SerializeField]
     private bool isGrounded;
 
+    bool jumpPressed, pronePressed, proneReleased;
+
     void Start()
     {
         rb = GetComponent<Rigidbody>();
@@ -40,13 +42,17 @@ public class SecondPlayerMovementScript : MonoBehaviour
     {
         verticalMovement = Input.GetAxis("Vertical");
         horizontalMovement = Input.GetAxis("Horizontal");
+        // One-frame button events are kept until the next physics step uses them.
+        jumpPressed |= Input.GetButtonDown("Jump");
+        pronePressed |= Input.GetButtonDown("Prone");
+        proneReleased |= Input.GetButtonUp("Prone");
     }
     #endregion
 
     private void FixedUpdate()
     {
         // Jump only fires while a Ground collision is ongoing, so no jumping in mid-air.
-        if (Input.GetButtonDown("Jump") && isGrounded == true){
+        if (jumpPressed && isGrounded == true){
             rb.AddForce(Vector3.up * jumpHeight, ForceMode.Impulse);
             animator.SetBool("jumped", true);
         }
@@ -56,17 +62,18 @@ public class SecondPlayerMovementScript : MonoBehaviour
             animator.SetBool("jumped",false);
         }
 
-        if (Input.GetButtonDown("Prone")){
+        if (pronePressed){
             animator.SetBool("isProne",true);
             // Prone stops walking by zeroing moveSpeed; releasing restores the fixed 5, not the
             // inspector value.
             moveSpeed = 0;
         }
 
-        if (Input.GetButtonUp("Prone")){
+        if (proneReleased){
             animator.SetBool("isProne",false);
             moveSpeed = 5;
         }
+        jumpPressed = pronePressed = proneReleased = false;
        
         Movement();
     }

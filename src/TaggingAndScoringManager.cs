@@ -61,8 +61,7 @@ public class TaggingAndScoringManager : MonoBehaviour
         }
 
 
-        // Checked every frame, so Playerwin keeps running each frame after the threshold is
-        // reached.
+        // Checked every frame until a win turns this manager off.
         if (pOneScore >= 5 || pTwoScore >= 5)
         {
             Playerwin();
@@ -125,6 +124,7 @@ public class TaggingAndScoringManager : MonoBehaviour
             gameOverScreen.SetActive(true);
             BackgroundSound.PlayOneShot(triggerSound);
             winnerTxt.text = "1";
+            enabled = false;
             return;
         }
         else if (pTwoScore > pOneScore)
@@ -132,6 +132,7 @@ public class TaggingAndScoringManager : MonoBehaviour
             gameOverScreen.SetActive(true);
             BackgroundSound.PlayOneShot(triggerSound);
             winnerTxt.text = "2";
+            enabled = false;
             return;
         }
     }

@@ -41,6 +41,15 @@ public class TaggingScript : MonoBehaviour
         }
     }
 
+    private void OnTriggerExit(Collider collision)
+    {
+        if (collision.gameObject == otherPlayer)
+        {
+            isNearRunner = false;
+            otherPlayer = null;
+        }
+    }
+
     public void TagPlayer() 
     {
         Debug.Log("Player Tagged");

@@ -26,7 +26,6 @@ public class GameTests
     static void StartGame(string player1 = "Chaser")
     {
         Application.hasQuit = false;
-        PauseMenu.GameIsPaused = false;
         Scenes.Open(0);
         Play("click Menu Game", "x20");
         Get("Player1").tag = player1;
@@ -82,13 +81,15 @@ public class GameTests
         Play($"x25 {walk} {run}");
         Assert.Equal(x + 7.5f * way, At(player).x, 2);
         Assert.Equal(true, Anim(player, "isRunning"));
-        Play(prone, $"x10 {prone} {walk}");
-        Assert.Equal(x + 7.5f * way, At(player).x, 2);
+        Play("x2 " + prone);
+        x = At(player).x;
+        Play($"x10 {prone} {walk}");
+        Assert.Equal(x, At(player).x, 2);
         Assert.Equal(true, Anim(player, "isProne"));
         Play("", crouch);
         Assert.Equal(false, Anim(player, "isProne"));
         Assert.Equal(true, Anim(player, "isCrouched"));
-        Play(jump);
+        Play("x2 " + jump);
         Assert.Equal(true, Anim(player, "jumped"));
         Play("x20");
         Assert.True(At(player).y > 1.5f);
@@ -166,6 +167,9 @@ public class GameTests
         Assert.True(Shown("GameOver"));
         Assert.Equal("2", Text("Winner"));
         Assert.False(Shown("Music"));
+        Play("x6000");
+        Assert.Equal("5", Text("P2Score"));
+        Assert.Single(Get("Manager").GetComponent<AudioSource>().played);
         StartGame();
         manager = Get("Manager").GetComponent<TaggingAndScoringManager>();
         for (int i = 0; i < 5; i++) { manager.playerOneScore(); manager.playerTwoScore(); }
@@ -189,6 +193,8 @@ public class GameTests
     {
         StartGame();
         Play("Q");
+        Assert.Equal("Chaser", Get("Player1").tag);
+        Play("x50 Hor2=1", "x50 Hor2=-1", "Q", "");
         Assert.Equal("Chaser", Get("Player1").tag);
         Play("x50 Hor2=1", "Q", "");
         Assert.Equal("Runner", Get("Player1").tag);
@@ -236,7 +242,8 @@ public class GameTests
         Play("DPadY=-1");
         Assert.True(Shown("Entry1"));
         Play("Submit");
-        Assert.False(Shown("GamepadMenu"));
+        Assert.False(Shown("GamepadMenu") || Shown("PauseBackground") || Shown("PausePanel"));
+        Assert.True(Shown("Player1"));
         var log = new StringWriter();
         var console = System.Console.Out;
         System.Console.SetOut(log);
@@ -251,10 +258,13 @@ public class GameTests
     [Fact]
     public void MatchTimerEndsTheGameOrShowsThePauseWhenStillPaused()
     {
-        StartGame();
+        StartGame("Runner");
         Play("x30000");
         Assert.True(Shown("TimesUp") && Shown("TimesUpBackground"));
         Assert.Equal(0, Time.timeScale);
+        string rounds = Text("P1Round") + Text("P2Round");
+        Play("x6000");
+        Assert.Equal(rounds, Text("P1Round") + Text("P2Round"));
         StartGame();
         PauseMenu.GameIsPaused = true;
         Play("x30000");

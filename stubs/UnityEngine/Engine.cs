@@ -89,6 +89,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool awake, started;
+        public bool enabled = true;
 
         public static void print(object message) => Debug.Log(message);
 
@@ -158,7 +159,7 @@ namespace UnityEngine
         }
 
         static MonoBehaviour[] Scripts() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToArray();
 
         /// <summary>Runs a script's own method found by name; what it throws is printed and the frame goes on.</summary>
         internal static void Call(MonoBehaviour script, string name, params object[] args)

@@ -72,11 +72,13 @@ namespace UnityEngine
                 Send(a, message, new Collision { gameObject = b.gameObject });
                 Send(b, message, new Collision { gameObject = a.gameObject });
             }
-            foreach (var (a, b) in contacts.Where(c => !now.Contains(c) && !c.Item1.isTrigger && !c.Item2.isTrigger))
-            {
-                Send(a, "OnCollisionExit", new Collision { gameObject = b.gameObject });
-                Send(b, "OnCollisionExit", new Collision { gameObject = a.gameObject });
-            }
+            foreach (var (a, b) in contacts.Where(c => !now.Contains(c)))
+                if (a.isTrigger || b.isTrigger) { Send(a, "OnTriggerExit", b); Send(b, "OnTriggerExit", a); }
+                else
+                {
+                    Send(a, "OnCollisionExit", new Collision { gameObject = b.gameObject });
+                    Send(b, "OnCollisionExit", new Collision { gameObject = a.gameObject });
+                }
             contacts = now;
         }
 
