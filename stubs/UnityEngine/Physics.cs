@@ -62,24 +62,20 @@ namespace UnityEngine
                         && Overlap(boxes[i], boxes[j]).Min() >= -0.001f)
                         now.Add((boxes[i], boxes[j]));
             foreach (var (a, b) in now)
-            {
-                if (a.isTrigger || b.isTrigger)
-                {
-                    if (!contacts.Contains((a, b))) { Send(a, "OnTriggerEnter", b); Send(b, "OnTriggerEnter", a); }
-                    continue;
-                }
-                string message = contacts.Contains((a, b)) ? "OnCollisionStay" : "OnCollisionEnter";
-                Send(a, message, new Collision { gameObject = b.gameObject });
-                Send(b, message, new Collision { gameObject = a.gameObject });
-            }
+                if (!Trigger(a, b)) SendBoth(a, b, contacts.Contains((a, b)) ? "OnCollisionStay" : "OnCollisionEnter");
+                else if (!contacts.Contains((a, b))) SendBoth(a, b, "OnTriggerEnter");
             foreach (var (a, b) in contacts.Where(c => !now.Contains(c)))
-                if (a.isTrigger || b.isTrigger) { Send(a, "OnTriggerExit", b); Send(b, "OnTriggerExit", a); }
-                else
-                {
-                    Send(a, "OnCollisionExit", new Collision { gameObject = b.gameObject });
-                    Send(b, "OnCollisionExit", new Collision { gameObject = a.gameObject });
-                }
+                SendBoth(a, b, Trigger(a, b) ? "OnTriggerExit" : "OnCollisionExit");
             contacts = now;
+        }
+
+        static bool Trigger(Collider a, Collider b) => a.isTrigger || b.isTrigger;
+
+        /// <summary>Tells each side of a pair about the other: its collider for a trigger, else a Collision.</summary>
+        static void SendBoth(Collider a, Collider b, string message)
+        {
+            Send(a, message, Trigger(a, b) ? b : new Collision { gameObject = b.gameObject });
+            Send(b, message, Trigger(a, b) ? a : new Collision { gameObject = a.gameObject });
         }
 
         internal static void Clear() => contacts.Clear();
