@@ -3,7 +3,7 @@ using UnityEngine;
 public class P1FaceDir : MonoBehaviour
 {
     public float rotationSpeed = 450;
-    private Quaternion targetRotaion;
+    private Quaternion targetRotation;
 
     Animator animator;
 
@@ -22,9 +22,9 @@ public class P1FaceDir : MonoBehaviour
         // With no input the last facing is kept; LookRotation of zero would be undefined.
         if (moveDirection != Vector3.zero) 
         {
-            targetRotaion = Quaternion.LookRotation(moveDirection);
+            targetRotation = Quaternion.LookRotation(moveDirection);
             // Turns at most rotationSpeed (450) degrees per second.
-            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotaion.eulerAngles.y, rotationSpeed * Time.deltaTime);
+            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotation.eulerAngles.y, rotationSpeed * Time.deltaTime);
         }
     }
 }

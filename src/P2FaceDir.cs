@@ -7,7 +7,7 @@ public class P2FaceDir : MonoBehaviour
 {
     public float rotationSpeed = 450;
 
-    private Quaternion targetRotaion;
+    private Quaternion targetRotation;
 
     // Update is called once per frame
     void Update()
@@ -18,8 +18,8 @@ public class P2FaceDir : MonoBehaviour
         // undefined.
         if (moveDirection != Vector3.zero) 
         {
-            targetRotaion = Quaternion.LookRotation(moveDirection);
-            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotaion.eulerAngles.y, rotationSpeed * Time.deltaTime);
+            targetRotation = Quaternion.LookRotation(moveDirection);
+            transform.eulerAngles = Vector3.up * Mathf.MoveTowardsAngle(transform.eulerAngles.y, targetRotation.eulerAngles.y, rotationSpeed * Time.deltaTime);
         }
     }
 }
