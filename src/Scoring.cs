@@ -42,6 +42,5 @@ public class Scoring : MonoBehaviour
     public void timerReset() 
     {
         runnerTimer = 120;
-        return;
     }
 }

@@ -41,6 +41,5 @@ public class Scoring2 : MonoBehaviour
     public void timerReset() 
     {
         runnerTimer = 120;
-        return;
     }
 }

@@ -46,7 +46,7 @@ public class TaggingAndScoringManager : MonoBehaviour
     {
 
         // Scaled frame time, so the countdown stands still while the pause holds timeScale at 0.
-        runnerTimer -= 1 * Time.deltaTime;
+        runnerTimer -= Time.deltaTime;
 
         // When time runs out the current runner earns a point and a new 120 second round starts.
         if (runnerTimer <= 0 && player1.tag == "Runner")
@@ -110,7 +110,6 @@ public class TaggingAndScoringManager : MonoBehaviour
     public void timerReset()
     {
         runnerTimer = 120;
-        return;
     }
 
     /// <summary>

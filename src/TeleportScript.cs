@@ -27,7 +27,7 @@ public class TeleportScript : MonoBehaviour
             if (Vector3.Distance(transform.position, other.transform.position) > distance)
             {
                 // Only the position moves; rotation and velocity carry over.
-                other.transform.position = new Vector3(TeleportHere.position.x, TeleportHere.position.y, TeleportHere.position.z);
+                other.transform.position = TeleportHere.position;
                 SoundClip.Play();
             }
         }
